@@ -82,7 +82,7 @@ public class GameTests
         Assert.InRange(pillar.transform.localScale.y, 3, 9);
         int color = Array.IndexOf(scene.generator.spawnColors, pillar.renderer.material.color);
         Assert.True(color >= 0);
-        Assert.Same(scene.generator.sounds[color % 12], pillar.audio.clip);
+        Assert.Same(scene.generator.sounds[color % scene.generator.sounds.Length], pillar.audio.clip);
     }
 
     [Fact]
@@ -109,7 +109,7 @@ public class GameTests
         Play(3);
         Assert.InRange(Position(pillar).y, pillar.GetComponent<RaisePillar>().height * 0.5f - 0.55f, pillar.GetComponent<RaisePillar>().height * 0.5f - 0.45f);
         scene.player.transform.position = Position(pillar);
-        Play(0.02f);
+        Play(Engine.step);
         Assert.InRange(scene.generator.doSpawn, 19, 23);   // 20..24, jedna już powstaje
         Assert.True(scene.player.rigidbody.velocity.y > 2);
         Assert.Equal(pillar.renderer.material.color, scene.player.renderer.material.color);
@@ -121,7 +121,7 @@ public class GameTests
     public void EndingShowsTheSceneCameraAndThenTheText()
     {
         scene.player.transform.position = new Vector3(0, 42, 0);
-        Play(0.02f);
+        Play(Engine.step);
         Assert.True(scene.cameraScene.activeSelf && !scene.cameraThird.activeSelf && !scene.cameraSky.activeSelf);
         Assert.True(Vector3.Distance(scene.cameraScene.transform.forward, (Position(scene.player) - Position(scene.cameraScene)).normalized) < 1E-4f);
         Play(3);
@@ -151,7 +151,7 @@ public class GameTests
         Assert.True(scene.textStart.activeSelf);
         Play(0.2f);
         Assert.False(scene.textStart.activeSelf);
-        Play(0.02f, "Cancel");
+        Play(Engine.step, "Cancel");
         Assert.True(Application.ended);
     }
 }
